@@ -15,7 +15,7 @@ internal static class BindingHelper
 {
     public static Binding GetBindingForAddress(Uri address)
     {
-         if (address.Scheme == Uri.UriSchemeNetTcp)
+        if (address.Scheme == Uri.UriSchemeNetTcp)
         {
             // Security is switched off, so the service side must also use an unsecured net.tcp
             // binding or the handshake fails.
